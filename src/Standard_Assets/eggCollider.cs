@@ -1,0 +1,69 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class eggCollider : MonoBehaviour {
+
+	public GameObject gObject;
+	public int _score = 0;
+	public GameObject textObject;
+
+	public AudioClip soundClip;
+	public AudioClip tokSoundClip;
+	
+	public ParticleSystem explosion;
+
+	public virtual void Start () {
+		gObject = GameObject.Find ("bucket");
+	}
+
+	public virtual void Update () {}
+
+	public virtual void updateText ( int x ) {
+		GameObject t;
+		t = GameObject.Find ("coinText");
+		((TextMesh)t.GetComponent (typeof(TextMesh))).text = (x + " coins");
+	}
+
+	public virtual IEnumerator shakeBucket () {
+		Vector3 _v3s;
+		Vector3 pos;
+		float y;
+		Vector3 _v3s1;
+		Vector3 pos1;
+		float y1;
+		float temp;
+		float temp1;
+		y = (temp = gObject.transform.position.y + 0.5f);
+		pos = _v3s = gObject.transform.position;
+		_v3s.y = temp;
+		gObject.transform.position = _v3s;
+		yield return new WaitForSeconds(0.1f);
+		y1 = (temp1 = gObject.transform.position.y - 0.5f);
+		pos1 = _v3s1 = gObject.transform.position;
+		_v3s1.y = temp1;
+		gObject.transform.position = _v3s1;
+	}
+
+	
+	
+	public virtual IEnumerator OnCollisionEnter(Collision collision) {
+		if (collision.gameObject.tag == "bomb" ) {
+			audio.PlayOneShot(soundClip);
+			explosion.Play();
+			yield return new WaitForSeconds((0.5f));
+			Application.LoadLevel ("scoreScene");
+		}
+		else {
+			audio.PlayOneShot(tokSoundClip);
+			StartCoroutine ( shakeBucket ());
+			 _score += 100;
+			PlayerPrefs.SetInt("tScore", _score);
+			updateText (_score);
+		}
+		Destroy (collision.gameObject);
+		UnityEngine.Debug.Log("collided object " + collision.gameObject.name);
+	}
+
+	public virtual void Main () {}
+}
