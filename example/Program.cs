@@ -61,6 +61,33 @@ public static class Program {
 			Box("topButton", 0, -2, 0, 6, 1, 1);
 			Box("retryButton", 0, -4, 0, 6, 1, 1);
 			break;
+		case "game_scene":
+			camera.transform.position = new(-10, 0, 0);
+			camera.transform.right = new(0, 0, 1);
+			camera.transform.forward = new(1, 0, 0);
+			a spawner = Obj("spawner", 0, 10, 0).AddComponent<a>();
+			spawner.xObject = Falling("egg");
+			spawner.xObject1 = Falling("egg1");
+			spawner.bombObject = Falling("bomb");
+			spawner.bombObject.tag = "bomb";
+			spawner.bombObject.AddComponent<bombExplosion>().mParticleEmitter = spawner.bombObject.AddComponent<ParticleEmitter>();
+			foreach (var (text, shown) in new[] { ("timerText", "Time 40"), ("coinText", "0 coins") }) {
+				GameObject g = Obj(text);
+				g.AddComponent<textColorBlack>().t = Text(g, shown);
+			}
+			GameObject over = Gui("overText");
+			over.guiText.text = "Game Over";
+			over.AddComponent<tectColorBlack>().textObject1 = over;
+			GameObject bucket = Box("bucket", 0, 0, -2, 2, 1, 3);
+			bucket.AddComponent<AudioSource>();
+			bucket.AddComponent<touchMove>();
+			eggCollider e = bucket.AddComponent<eggCollider>();
+			e.soundClip = Clip("bomb");
+			e.tokSoundClip = Clip("tok");
+			e.explosion = Obj("explosion").AddComponent<ParticleSystem>();
+			Box("ground", 0, -60, 0, 4, 4, 80).AddComponent<collider>();
+			Box("backdrop", 10, 0, 0, 1, 200, 200);
+			break;
 		default:
 			Engine.objects.Clear();
 			break;
@@ -77,6 +104,14 @@ public static class Program {
 		GameObject g = Obj(name, x, y, z);
 		g.transform.localScale = new(width, height, depth);
 		g.AddComponent<Collider>();
+		return g;
+	}
+
+	static GameObject Falling(string name) {
+		GameObject g = Box(name, 0, 0, 0, 1, 1, 1);
+		g.AddComponent<Rigidbody>();
+		g.AddComponent<addForce>();
+		Engine.objects.Remove(g);
 		return g;
 	}
 

@@ -19,6 +19,21 @@ public class Scenes {
 
 	static T Get<T>(string name) where T : Component => (T)GameObject.Find(name).GetComponent(typeof(T));
 
+	// frames run until done, a round's worth at most
+	static int Until(Func<bool> done) {
+		int frames = 0;
+		for (; !done(); frames++) {
+			Assert.InRange(frames, 0, 2500);
+			Program.Run("wait 0.02");
+		}
+		return frames;
+	}
+
+	static GameObject WaitFor(Predicate<GameObject> spawned) {
+		Until(() => Engine.objects.Exists(spawned));
+		return Engine.objects.Find(spawned);
+	}
+
 	[Fact]
 	public void TopMenuButtonsOpenTheirLevels() {
 		Assert.StartsWith("level topScene\n", Play("topScene", "click 20 20"));
@@ -48,5 +63,79 @@ public class Scenes {
 		Assert.Contains("LoadLevel topScene\n", Play("scoreScene", "click 0 -2"));
 		Assert.Contains("LoadLevel game_scene\n", Play("scoreScene", "click 0 -4"));
 		Assert.Contains("OpenURL market://details?id=com.example.game\n", Play("scoreScene", "click 0 4"));
+	}
+
+	[Fact]
+	public void RoundSpawnsUntilTimeRunsOutThenShowsTheScore() {
+		PlayerPrefs.SetInt("tScore", 300); // an earlier round's: this one catches nothing
+		Play("game_scene", "hold -26 0 0.02", "wait 4.1");
+		Assert.Equal("Time 36", Get<TextMesh>("timerText").text);
+		Assert.All(new[] { "timerText", "coinText" }, text => Assert.Equal(Color.black, Get<TextMesh>(text).renderer.material.color));
+		foreach (var (name, live) in new[] { ("egg", 2), ("egg1", 2), ("bomb", 1) })
+			Assert.Equal(live, Engine.objects.Count(g => g.name == name && Math.Abs(g.transform.position.z + 2) <= 5));
+		Program.Run("wait 36");
+		Assert.Equal("Time 0", Get<TextMesh>("timerText").text);
+		Assert.True(Get<GUIText>("overText").enabled);
+		Assert.Equal(Color.black, Get<GUIText>("overText").material.color);
+		Program.Run("wait 1.8");
+		Assert.Equal("game_scene", Program.level);
+		Program.Run("wait 0.2");
+		Assert.EndsWith("LoadLevel scoreScene\nSetInt bScore 0\nPlayOneShot tada\n", output.ToString());
+		Assert.Equal(0, PlayerPrefs.GetInt("tScore"));
+	}
+
+	[Fact]
+	public void HeldTouchMovesTheBucketWithinItsBounds() {
+		Play("game_scene", "hold 10 0 0.02");
+		Transform bucket = GameObject.Find("bucket").transform;
+		Assert.Equal(10, bucket.position.z);
+		Program.Run("hold -40 0 0.02");
+		Assert.Equal(-26, bucket.position.z);
+		Program.Run("hold 40 0 0.02");
+		Assert.Equal(21, bucket.position.z);
+	}
+
+	[Fact]
+	public void CaughtEggsScoreAndShakeTheBucket() {
+		Play("game_scene");
+		Transform bucket = GameObject.Find("bucket").transform;
+		for (int coins = 100; coins <= 200; coins += 100) {
+			GameObject egg = WaitFor(g => g.name == "egg");
+			Program.Run("hold " + egg.transform.position.z + " 0 0.02");
+			Until(() => !Engine.objects.Contains(egg));
+			Assert.EndsWith("PlayOneShot tok\nSetInt tScore " + coins + "\ncollided object egg\n", output.ToString());
+			Assert.Equal(coins + " coins", Get<TextMesh>("coinText").text);
+			Assert.Equal(0.5f, bucket.position.y);
+			Program.Run("wait 0.1");
+			Assert.Equal(0, bucket.position.y);
+		}
+	}
+
+	[Fact]
+	public void BombInTheBucketEndsTheRound() {
+		Play("game_scene", "hold -26 0 0.02");
+		// one that hit no egg at its spawn
+		GameObject bomb = WaitFor(g => g.name == "bomb" && g.transform.position.y < 8 && !((ParticleEmitter)g.GetComponent(typeof(ParticleEmitter))).emit);
+		ParticleEmitter emitter = (ParticleEmitter)bomb.GetComponent(typeof(ParticleEmitter));
+		Program.Run("hold " + bomb.transform.position.z + " 0 0.02");
+		Until(() => emitter.emit);
+		Assert.Contains("PlayOneShot bomb\nPlay explosion\n", output.ToString());
+		Program.Run("wait 0.48");
+		Assert.True(emitter.emit);
+		Assert.Contains(bomb, Engine.objects);
+		Program.Run("wait 0.02");
+		Assert.False(emitter.emit);
+		Assert.Equal("scoreScene", Program.level);
+	}
+
+	[Fact]
+	public void MissedEggFallsFastAndGoesAtTheGround() {
+		Play("game_scene", "hold -26 0 0.02");
+		GameObject egg = WaitFor(g => g.name == "egg");
+		Assert.InRange(Until(() => egg.transform.position.y < -57.5f), 1, 100); // gravity alone takes 185 frames to the ground
+		Program.Run("wait 0.18");
+		Assert.Contains(egg, Engine.objects);
+		Program.Run("wait 0.02");
+		Assert.DoesNotContain(egg, Engine.objects);
 	}
 }

@@ -15,6 +15,7 @@ public class eggCollider : MonoBehaviour {
 
 	public virtual void Start () {
 		gObject = GameObject.Find ("bucket");
+		PlayerPrefs.SetInt("tScore", _score);
 	}
 
 	public virtual void Update () {}
