@@ -88,6 +88,15 @@ public static class Program {
 			Box("ground", 0, -60, 0, 4, 4, 80).AddComponent<collider>();
 			Box("backdrop", 10, 0, 0, 1, 200, 200);
 			break;
+		case "ball_scene":
+			MainGame game = menu.AddComponent<MainGame>();
+			game.score3DText = Obj("score").AddComponent<TextMesh>();
+			GameObject ball = Box("ball", 0, 0, 0, 1, 1, 1);
+			ball.AddComponent<Rigidbody>();
+			ball.AddComponent<ballScript>().mainGame = game;
+			Box("paddle", 0, -3, 0, 3, 0.5f, 1).AddComponent<paddle>();
+			Box("backdrop", 0, 0, 10, 200, 200, 1);
+			break;
 		default:
 			Engine.objects.Clear();
 			break;

@@ -138,4 +138,31 @@ public class Scenes {
 		Program.Run("wait 0.02");
 		Assert.DoesNotContain(egg, Engine.objects);
 	}
+
+	[Fact]
+	public void BallScoreCountsEveryTwentiethOfASecond() {
+		Assert.EndsWith("score: score : 19\n", Play("ball_scene", "wait 1"));
+	}
+
+	[Fact]
+	public void FallenBallEndsTheGameAndKeepsTheHighScore() {
+		PlayerPrefs.SetInt("highScore", 1000);
+		Play("ball_scene", "wait 1");
+		Rigidbody ball = Get<Rigidbody>("ball");
+		Assert.Equal(8, ball.velocity.x);
+		Program.Run("wait 1.04");
+		Assert.Equal(8.4f, ball.velocity.x, 0.001f);
+		Assert.Equal("ball_scene", Program.level);
+		Program.Run("wait 0.2");
+		Assert.EndsWith("LoadLevel Menu\n", output.ToString());
+		Assert.Equal("Menu", Program.level);
+		PlayerPrefs.SetInt("highScore", 0);
+		Assert.StartsWith("SetInt highScore 41\nLoadLevel Menu\nlevel Menu\n", Play("ball_scene", "wait 2.3"));
+	}
+
+	[Fact]
+	public void HeldMouseMovesThePaddle() {
+		Play("ball_scene", "hold 4 -3 0.02");
+		Assert.Equal(4, GameObject.Find("paddle").transform.position.x);
+	}
 }
