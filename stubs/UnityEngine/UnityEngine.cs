@@ -29,8 +29,9 @@ namespace UnityEngine {
 			c.components = o.components.Select(k => (Component)k.MemberwiseClone()).ToList();
 			foreach (Component k in c.components)
 				foreach (FieldInfo f in k.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)) {
-					int i = o.components.IndexOf(f.GetValue(k) as Component);
-					if (f.GetValue(k) == o) f.SetValue(k, c);
+					object v = f.GetValue(k);
+					int i = o.components.IndexOf(v as Component);
+					if (v == o) f.SetValue(k, c);
 					else if (i >= 0) f.SetValue(k, c.components[i]);
 				}
 			c.transform.position = position;
@@ -69,7 +70,7 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 		public Rigidbody rigidbody => Get<Rigidbody>();
 		public AudioSource audio => Get<AudioSource>();
-		public GUIText guiText => Get<GUIText>();
+		public GUIText guiText => gameObject.guiText;
 		public Renderer renderer => Get<Renderer>();
 	}
 
