@@ -27,23 +27,14 @@ public class eggCollider : MonoBehaviour {
 	}
 
 	public virtual IEnumerator shakeBucket () {
-		Vector3 _v3s;
 		Vector3 pos;
-		float y;
-		Vector3 _v3s1;
-		Vector3 pos1;
-		float y1;
-		float temp;
-		float temp1;
-		y = (temp = gObject.transform.position.y + 0.5f);
-		pos = _v3s = gObject.transform.position;
-		_v3s.y = temp;
-		gObject.transform.position = _v3s;
+		pos = gObject.transform.position;
+		pos.y += 0.5f;
+		gObject.transform.position = pos;
 		yield return new WaitForSeconds(0.1f);
-		y1 = (temp1 = gObject.transform.position.y - 0.5f);
-		pos1 = _v3s1 = gObject.transform.position;
-		_v3s1.y = temp1;
-		gObject.transform.position = _v3s1;
+		pos = gObject.transform.position;
+		pos.y -= 0.5f;
+		gObject.transform.position = pos;
 	}
 
 	

@@ -12,15 +12,12 @@ public class paddle : MonoBehaviour {
 		{	
 			ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 
-			Vector3 _v3s;
 			if(Physics.Raycast(ray, out rayCastHit)) 
 			{	
-				float x;
 				Vector3 pos;
-				x = rayCastHit.point.x;
-				pos = _v3s = transform.position;
-				_v3s.x = x;
-				transform.position = _v3s;
+				pos = transform.position;
+				pos.x = rayCastHit.point.x;
+				transform.position = pos;
 			}
 		}
 

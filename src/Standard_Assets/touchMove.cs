@@ -13,33 +13,23 @@ public class touchMove : MonoBehaviour {
 		if(Input.GetMouseButton(0))
 		{
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			float z;
 			Vector3 pos;
 
-			int minZ;
-			Vector3 pos1;
-
-			int maxZ;
-			Vector3 pos2;
-
 			if(Physics.Raycast(ray, out hit)) {
-				z = hit.point.z;
 				pos = transform.position;
-				pos.z = z;
+				pos.z = hit.point.z;
 				transform.position = pos;
 			}
 
 			if(!(transform.position.z >= -26 )) {
-				minZ = -26;
-				pos1 = transform.position;
-				pos1.z = minZ;
-				transform.position = pos1;
+				pos = transform.position;
+				pos.z = -26;
+				transform.position = pos;
 			}
 			if(!(transform.position.z <= 21)) {
-				maxZ = 21;
-				pos2 = transform.position;
-				pos2.z = maxZ;
-				transform.position = pos2;
+				pos = transform.position;
+				pos.z = 21;
+				transform.position = pos;
 			}
 
 		}
