@@ -72,27 +72,24 @@ public class a : MonoBehaviour {
 
 	public virtual void addObject () {
 		Vector3 pos;
-		GameObject clone;
-		pos = new Vector3 (transform.position.x, transform.position.y, (float)Random.Range (-7, 4));
-		clone = (GameObject)Instantiate (xObject, pos, transform.rotation);
+		pos = new Vector3 (transform.position.x, transform.position.y, Random.Range (-7, 4));
+		Instantiate (xObject, pos, transform.rotation);
 	}
 
 	public virtual void addObject1 () {
 		Vector3 pos;
-		GameObject clone;
-		pos = new Vector3 (transform.position.x, transform.position.y, (float)Random.Range (-7, 4));
-		clone = (GameObject)Instantiate (xObject1, pos, transform.rotation);
+		pos = new Vector3 (transform.position.x, transform.position.y, Random.Range (-7, 4));
+		Instantiate (xObject1, pos, transform.rotation);
 	}
 
 	public virtual void addBomb () {
 		Vector3 pos;
-		GameObject clone;
-		pos = new Vector3 (transform.position.x, transform.position.y, (float)Random.Range (-7, 4));
-		clone = (GameObject)Instantiate (bombObject, pos, transform.rotation);
+		pos = new Vector3 (transform.position.x, transform.position.y, Random.Range (-7, 4));
+		Instantiate (bombObject, pos, transform.rotation);
 	}
 
 	public virtual IEnumerator intentToScore () {
-		yield return new WaitForSeconds ((float)2);
+		yield return new WaitForSeconds (2);
 		Application.LoadLevel ("scoreScene");
 	}
 
