@@ -13,13 +13,13 @@ public class bombExplosion : MonoBehaviour {
 	public virtual void Update () {}
 
 	public virtual void OnCollisionEnter ( Collision collision ) {
-		StartCoroutine(explore());
+		StartCoroutine(explode());
 		Destroy (gameObject,0.5f);	
 	}
 	
-	public virtual IEnumerator explore () {
+	public virtual IEnumerator explode () {
 		mParticleEmitter.emit = true;
-		yield return new WaitForSeconds((0.5f));
+		yield return new WaitForSeconds(0.5f);
 		mParticleEmitter.emit = false;
 	}
 

@@ -43,7 +43,7 @@ public class eggCollider : MonoBehaviour {
 		if (collision.gameObject.tag == "bomb" ) {
 			audio.PlayOneShot(soundClip);
 			explosion.Play();
-			yield return new WaitForSeconds((0.5f));
+			yield return new WaitForSeconds(0.5f);
 			Application.LoadLevel ("scoreScene");
 		}
 		else {
