@@ -3,8 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class mainMenu : MonoBehaviour {
 
-	private RaycastHit hit;
-	private Ray ray;
 	public AudioClip soundClip;
 	public virtual void Start () {}
 	
